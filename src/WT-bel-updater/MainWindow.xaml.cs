@@ -106,7 +106,7 @@ namespace WT_bel_updater
                 }
             }
 
-            if (WT_path != null)
+            if (WT_path != null && Directory.Exists(WT_path) && Directory.Exists(System.IO.Path.Combine(WT_path, "content")))
             {
                 string[] filenames = Directory.GetFiles(WT_path, "*.*").Select(path => System.IO.Path.GetFileName(path)).ToArray();
                 string[] version_filenames = Directory.GetFiles(System.IO.Path.Combine(WT_path, "content"), "*.ver").Select(path => System.IO.Path.GetFileName(path)).ToArray();
@@ -194,7 +194,7 @@ namespace WT_bel_updater
 
         private void update_checkavaibility()
         {
-            // Доступность кнопок для игры и локлизации обновляется от наличия файлов игры
+            // Доступность кнопок для игры и локлизации обновляется от наличия файлов игры (кнопка обновления — и от полученной версии перевода)
             if (WT_ver_local_wt == null)
             {
                 WT_button_update.IsEnabled = false;
@@ -202,7 +202,7 @@ namespace WT_bel_updater
             }
             else
             {
-                WT_button_update.IsEnabled = true;
+                WT_button_update.IsEnabled = WT_ver_online_l10n != null;
                 WT_button_play.IsEnabled = true;
             }
             // Доступность кнопки удаления также проверяется на наличие файла с версией локализации
@@ -255,7 +255,7 @@ namespace WT_bel_updater
             {
                 // Сверяем версии перевода
                 Version ver_local_l10n = new Version(WT_ver_local_l10n);
-                Version ver_online_l10n = new Version(WT_ver_online_l10n);
+                Version ver_online_l10n = new Version(WT_ver_online_l10n ?? WT_ver_local_l10n);
                 if (ver_local_l10n < ver_online_l10n)
                 {
                     MessageBoxResult result = MessageBox.Show(l10n_oldofflinetranslation_text(), l10n_oldtranslation_caption, MessageBoxButton.YesNo);

@@ -88,7 +88,11 @@ namespace WT_bel_updater
                 {
                     if (Directory.Exists(Path.Combine(dir, "lang\\")))
                         Directory.Delete(Path.Combine(dir, "lang\\"), true);
-                    ZipReflection.UnzipFile(Path.Combine(tempDirectory, WT_filename_zip), dir);
+                    if (!ZipReflection.UnzipFile(Path.Combine(tempDirectory, WT_filename_zip), dir))
+                    {
+                        MessageBox.Show(ZipReflection.ErrorMessage);
+                        return;
+                    }
                     File.WriteAllText(Path.Combine(dir, "content", wnd.WT_filename_version_l10n), wnd.WT_ver_online_l10n);
                     wnd.initializeWT_local();
                     wnd.WT_label_status.Content = wnd.l10n_statusbar_update;
