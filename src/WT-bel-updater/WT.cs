@@ -31,15 +31,15 @@ namespace WT_bel_updater
             else return null;
         }
 
-        public static void Update(string dir, string update_date)
+        public static void Update(string dir, string update_version)
         {
             MainWindow wnd = Application.Current.MainWindow as MainWindow;
 
             wnd.WT_progressbar_download.Visibility = Visibility.Visible;
 
             Version ver_local_wt = new Version(wnd.WT_ver_local_wt);
-            Version ver_local_l10n = new Version(wnd.WT_ver_online_l10n);
-            if (ver_local_wt > ver_local_l10n)
+            Version ver_online_l10n = new Version(wnd.WT_ver_online_l10n);
+            if (ver_local_wt > ver_online_l10n)
             {
                 MessageBoxResult result = MessageBox.Show(wnd.l10n_oldonlinetranslation_text(), wnd.l10n_oldtranslation_caption, MessageBoxButton.YesNo);
                 if(result == MessageBoxResult.No) return;
