@@ -15,7 +15,7 @@ namespace ZIPPER
                 ErrorMessage = string.Empty;
 
                 Type zipFileType;
-                Assembly zipAssembly = LoadZipAssembly(out zipFileType);
+                LoadZipAssembly(out zipFileType);
                 object zipFile = Activator.CreateInstance(zipFileType);
 
                 object[] args = new object[] { dataFileName, string.Empty };
